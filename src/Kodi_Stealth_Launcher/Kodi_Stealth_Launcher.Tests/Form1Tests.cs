@@ -13,6 +13,7 @@ namespace Kodi.Stealth.Launcher.Tests
 {
     // One class, so the tests run one after another: they share the Kodi process name and the registry.
     // Run them through stubs/start, which sets HKCU\Software\Kodi to the stand-in Kodi's folder.
+    // xunit.runner.json keeps them in the test host's domain: Mono can hang unloading a domain that used Windows Forms.
     public class Form1Tests : IDisposable
     {
         Form1 form;
