@@ -2,7 +2,6 @@
    SetForegroundWindow), done on the X server's windows. Built into libuser32.so, which Mono
    loads for DllImport("user32.dll") from LD_LIBRARY_PATH. */
 #include <string.h>
-#include <unistd.h>
 #include <X11/Xlib.h>
 
 static Display *display;
@@ -24,15 +23,11 @@ static Window find_named(Window w, const char *title)
     return found;
 }
 
-/* Windows' FindWindow answers once the program's window exists; Mono's WaitForInputIdle does
-   not wait for that, so look again for up to about a second before answering 0. */
 Window FindWindow(const char *class_name, const char *title)
 {
-    Window found = 0;
     if (!display && !(display = XOpenDisplay(NULL))) return 0;
     XErrorHandler old = XSetErrorHandler(ignore_error);
-    for (int i = 0; i < 20 && !(found = find_named(DefaultRootWindow(display), title)); i++)
-        usleep(50000);
+    Window found = find_named(DefaultRootWindow(display), title);
     XSetErrorHandler(old);
     return found;
 }

@@ -54,6 +54,16 @@ namespace Kodi.Stealth.Launcher.Tests
             Assert.Single(Kodi());
             Assert.Contains("IsUnMapped", KodiWindow());
             Assert.Equal("Kodi Is Running!", TrayText);
+
+            // A Kodi that takes two seconds to create its window is hidden too, once it has.
+            Kodi()[0].Kill();
+            Assert.True(KodiGone());
+            Environment.SetEnvironmentVariable("KODI_START_DELAY_MS", "2000");
+            try { form = new Form1(); }
+            finally { Environment.SetEnvironmentVariable("KODI_START_DELAY_MS", null); }
+            Assert.Contains("IsUnMapped", KodiWindow());
+            Assert.True(Item("showKodi").Enabled);
+            Assert.False(Item("hideKodi").Enabled);
         }
 
         [Fact]

@@ -80,6 +80,7 @@ namespace Kodi.Stealth.Launcher
             {
                 // FindWindow return 0 when not found the window
                 IntPtr hWnd = FindWindow(null, "Kodi");
+                if (hWnd == IntPtr.Zero) return false;
                 ShowWindow(hWnd, SW_HIDE);
 
                 // Update context menu
@@ -166,8 +167,8 @@ namespace Kodi.Stealth.Launcher
                 proc.Start();
 
                 proc.WaitForInputIdle(1000);
-                // Hide Kodi window
-                this.HideKodi();
+                // Hide Kodi window, waiting up to 30 s for Kodi to create it
+                for (int wait = 0; !this.HideKodi() && wait < 300 && !proc.WaitForExit(100); wait++) { }
 
                 return true;
             }
