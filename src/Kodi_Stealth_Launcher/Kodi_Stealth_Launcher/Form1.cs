@@ -13,7 +13,7 @@ namespace Kodi.Stealth.Launcher
 {
     public partial class Form1 : Form
     {
-        static string WorkinDirectory = Application.StartupPath;
+        static string WorkingDirectory = Application.StartupPath;
 
         [DllImport("user32.dll")]
         static extern bool SetForegroundWindow(IntPtr hWnd);
